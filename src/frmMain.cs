@@ -977,6 +977,9 @@ namespace MapInstaller
                     }
                 }
             }
+            catch (OperationCanceledException) // no download server chosen: its message stays
+            {
+            }
             catch(Exception)
             {
                 toolStripStatusLabel2.Text = "Unable to retrieve download locations - E1";
@@ -1084,7 +1087,7 @@ namespace MapInstaller
                     label1.Text = "No Download server is available";
                     label1.TextAlign = ContentAlignment.MiddleCenter;
                     tabControl2.Enabled = false;
-                    throw new Exception("Error: " + "");
+                    throw new OperationCanceledException("Error: " + "");
                 }
             }
             else
@@ -1119,7 +1122,7 @@ namespace MapInstaller
                         {
                             QuickChooseNewDownloadServer();
                         }
-                        catch (Exception ex)
+                        catch (Exception ex) when (!(ex is OperationCanceledException))
                         {
                             throw new Exception("Error: " + ex.Message);
                         }
@@ -1141,7 +1144,7 @@ namespace MapInstaller
                     return;
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is OperationCanceledException))
             {
                 toolStripStatusLabel2.Text = "Unable to retrieve download locations - E2";
                 toolStripStatusLabel2.ForeColor = Color.Red;
@@ -1928,21 +1931,27 @@ namespace MapInstaller
 		{
 			if(shortcutEnabled == true)
 			{
-				WshShell = new IWshRuntimeLibrary.WshShellClass();
-				IWshRuntimeLibrary.IWshShortcut MyShortcut = (IWshRuntimeLibrary.IWshShortcut)WshShell.CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\" + configuration.SelectSingleNode(".//add[@key=\"ShortcutName\"]").Attributes["value"].Value + ".lnk");
-				MyShortcut.TargetPath = bfInstallDir + "\\" + configuration.SelectSingleNode(".//add[@key=\"ShortcutExe\"]").Attributes["value"].Value;
-				MyShortcut.WorkingDirectory = bfInstallDir;
-				MyShortcut.Arguments = configuration.SelectSingleNode(".//add[@key=\"ShortcutParams\"]").Attributes["value"].Value;
-				MyShortcut.Description = configuration.SelectSingleNode(".//add[@key=\"ShortcutName\"]").Attributes["value"].Value;
-				try
-				{
-					MyShortcut.IconLocation = bfModDir + "\\" + configuration.SelectSingleNode(".//add[@key=\"ShortcutIcon\"]").Attributes["value"].Value;
-				}
-				catch
-				{
-				}
-				MyShortcut.Save();
+				CreateShortcut(configuration, bfInstallDir, bfModDir);
 			}
+		}
+
+		// The settings dialog creates the same shortcut on request.
+		internal static void CreateShortcut(XmlDocument configuration, string bfInstallDir, string bfModDir)
+		{
+			IWshRuntimeLibrary.WshShellClass WshShell = new IWshRuntimeLibrary.WshShellClass();
+			IWshRuntimeLibrary.IWshShortcut MyShortcut = (IWshRuntimeLibrary.IWshShortcut)WshShell.CreateShortcut(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\" + configuration.SelectSingleNode(".//add[@key=\"ShortcutName\"]").Attributes["value"].Value + ".lnk");
+			MyShortcut.TargetPath = bfInstallDir + "\\" + configuration.SelectSingleNode(".//add[@key=\"ShortcutExe\"]").Attributes["value"].Value;
+			MyShortcut.WorkingDirectory = bfInstallDir;
+			MyShortcut.Arguments = configuration.SelectSingleNode(".//add[@key=\"ShortcutParams\"]").Attributes["value"].Value;
+			MyShortcut.Description = configuration.SelectSingleNode(".//add[@key=\"ShortcutName\"]").Attributes["value"].Value;
+			try
+			{
+				MyShortcut.IconLocation = bfModDir + "\\" + configuration.SelectSingleNode(".//add[@key=\"ShortcutIcon\"]").Attributes["value"].Value;
+			}
+			catch
+			{
+			}
+			MyShortcut.Save();
 		}
 		#endregion
 

@@ -1,0 +1,50 @@
+// Stand-in for the Windows Script Host shell (IWshRuntimeLibrary, a COM library of Windows).
+// A shortcut here is a text file at the given path holding the fields that were set.
+using System.IO;
+
+namespace IWshRuntimeLibrary
+{
+    public interface IWshShortcut
+    {
+        string TargetPath { get; set; }
+        string WorkingDirectory { get; set; }
+        string Arguments { get; set; }
+        string Description { get; set; }
+        string IconLocation { get; set; }
+        void Save();
+    }
+
+    public class WshShellClass
+    {
+        public IWshShortcut CreateShortcut(string path)
+        {
+            return new WshShortcut(path);
+        }
+
+        private class WshShortcut : IWshShortcut
+        {
+            private readonly string path;
+
+            public WshShortcut(string path)
+            {
+                this.path = path;
+            }
+
+            public string TargetPath { get; set; }
+            public string WorkingDirectory { get; set; }
+            public string Arguments { get; set; }
+            public string Description { get; set; }
+            public string IconLocation { get; set; }
+
+            public void Save()
+            {
+                File.WriteAllLines(path, new[] {
+                    "TargetPath=" + TargetPath,
+                    "WorkingDirectory=" + WorkingDirectory,
+                    "Arguments=" + Arguments,
+                    "Description=" + Description,
+                    "IconLocation=" + IconLocation });
+            }
+        }
+    }
+}
