@@ -35,20 +35,20 @@ namespace MapInstaller.Tests
         }
 
         [Fact]
-        public void QuickLocationChangeMakesTheChosenServerActive()
+        public void DisabledServerOpensTheQuickChangeWhereOkSwitchesAndCancelLeavesNoServer()
         {
             using (StandIn standIn = new StandIn(euReady: false))
             {
-                ArrayList servers = DownloadServer.GetArrayListDownloadServers(standIn.Web + "/locations.xml", 1);
-                Assert.False(DownloadServer.GetActiveDownloadServer(servers).ServerReady);
-                frmQuickLocationChange quick = new frmQuickLocationChange(servers, 1);
-                ComboBox choices = StandIn.Get<ComboBox>(quick, "cbLocations");
-                Assert.Equal(1, choices.Items.Count);
-                StandIn.Call(quick, "btnOK_Click", null, System.EventArgs.Empty);
-                Assert.Equal(DialogResult.OK, quick.DialogResult);
-                Assert.Equal("NA one", DownloadServer.GetActiveDownloadServer(servers).Name);
-                Assert.Equal(DialogResult.Abort, StandIn.Get<Button>(quick, "btnManage").DialogResult);
-                Assert.Equal(DialogResult.Cancel, StandIn.Get<Button>(quick, "btnCancel").DialogResult);
+                standIn.InstallMod("1.2");
+                StandIn.Answer<frmQuickLocationChange>(quick => StandIn.Call(quick, "btnOK_Click", null, System.EventArgs.Empty));
+                frmMain form = standIn.Start();
+                Assert.Equal("You are downloading from the NA server: NA one", StandIn.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel7").ToolTipText);
+                Assert.Equal("News of na", StandIn.Get<Label>(form, "label2").Text);
+
+                StandIn.Answer<frmQuickLocationChange>(quick => quick.DialogResult = DialogResult.Cancel);
+                form = standIn.Start();
+                Assert.Equal("No Download server is available", StandIn.Get<Label>(form, "label1").Text);
+                Assert.False(StandIn.Get<TabControl>(form, "tabControl2").Enabled);
             }
         }
 

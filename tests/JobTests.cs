@@ -22,6 +22,11 @@ namespace MapInstaller.Tests
             return null;
         }
 
+        private static void Select(frmMain form, string map)
+        {
+            StandIn.Get<ImageCombo>(form, "cbMapList").SelectedItem = Item(form, map);
+        }
+
         [Fact]
         public void StartFillsTheMapListWithInstalledAndMissingMapsAndTheNews()
         {
@@ -49,11 +54,10 @@ namespace MapInstaller.Tests
             {
                 standIn.InstallMod("1.2");
                 frmMain form = standIn.Start();
-                ImageCombo list = StandIn.Get<ImageCombo>(form, "cbMapList");
-                list.SelectedItem = Item(form, "harbour_v2");
+                Select(form, "harbour_v2");
                 Assert.Equal("Changelog", StandIn.Get<GroupBox>(form, "groupBox2").Text);
                 Assert.Contains("Harbour changes", StandIn.Get<RichTextBox>(form, "richTextBox1").Text);
-                list.SelectedItem = Item(form, "night_raid_v3");
+                Select(form, "night_raid_v3");
                 Assert.Equal("News", StandIn.Get<GroupBox>(form, "groupBox2").Text);
             }
         }
@@ -65,7 +69,7 @@ namespace MapInstaller.Tests
             {
                 standIn.InstallMod("1.2");
                 frmMain form = standIn.Start();
-                StandIn.Get<ImageCombo>(form, "cbMapList").SelectedItem = Item(form, "desert_storm_v1");
+                Select(form, "desert_storm_v1");
                 StandIn.ClickAndWait(form, "btnInstall_Click");
                 Assert.True(File.Exists(Path.Combine(standIn.Levels, "desert_storm_v1", "info.desc")));
                 Assert.Equal(0, Item(form, "desert_storm_v1").ImageIndex);
@@ -81,7 +85,7 @@ namespace MapInstaller.Tests
                 standIn.InstallMod("1.2");
                 StandIn.SetAppSettings("BackupBool", "true");
                 frmMain form = standIn.Start();
-                StandIn.Get<ImageCombo>(form, "cbMapList").SelectedItem = Item(form, "desert_storm_v1");
+                Select(form, "desert_storm_v1");
                 StandIn.ClickAndWait(form, "btnInstall_Click");
                 Assert.True(File.Exists(Path.Combine(standIn.Backup, "desert_storm_v1.zip")));
                 Assert.True(Directory.Exists(Path.Combine(standIn.Levels, "desert_storm_v1")));
@@ -89,7 +93,7 @@ namespace MapInstaller.Tests
                 StandIn.SetAppSettings("BackupOnly", "true");
                 form.CheckBackup();
                 Assert.Equal("Backup only is enabled", StandIn.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel6").ToolTipText);
-                StandIn.Get<ImageCombo>(form, "cbMapList").SelectedItem = Item(form, "night_raid_v3");
+                Select(form, "night_raid_v3");
                 StandIn.ClickAndWait(form, "btnInstall_Click");
                 Assert.True(File.Exists(Path.Combine(standIn.Backup, "night_raid_v3.zip")));
                 Assert.False(Directory.Exists(Path.Combine(standIn.Levels, "night_raid_v3")));
@@ -122,7 +126,7 @@ namespace MapInstaller.Tests
             {
                 standIn.InstallMod("1.2");
                 frmMain form = standIn.Start();
-                StandIn.Get<ImageCombo>(form, "cbMapList").SelectedItem = Item(form, "desert_storm_v1");
+                Select(form, "desert_storm_v1");
                 StandIn.Call(form, "btnCancelSingle_Click", null, EventArgs.Empty);
                 StandIn.ClickAndWait(form, "btnInstall_Click");
                 Assert.Equal("Cancelled by user", StandIn.Get<Label>(form, "lblProgress").Text);

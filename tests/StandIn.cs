@@ -146,6 +146,26 @@ namespace MapInstaller.Tests
             return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
         }
 
+        /// <summary>Answers the next dialog of type T as the user would, from inside its modal loop.</summary>
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is T)
+                    {
+                        timer.Stop();
+                        answer((T)form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         /// <summary>Clicks a button of the form and waits for the download thread it starts.</summary>
         public static void ClickAndWait(frmMain form, string handler)
         {
