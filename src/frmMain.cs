@@ -73,7 +73,6 @@ namespace MapInstaller
 		private long posmod;
 		private long length;
 		private long modlength;
-		private IWshRuntimeLibrary.WshShellClass WshShell;
 		private System.Windows.Forms.ImageList imageList1;
 		private System.Windows.Forms.ImageCombo cbMapList;
 		private System.Windows.Forms.Button btnInstallAll;
