@@ -90,7 +90,7 @@ namespace MapInstaller.Tests
                 Assert.False(Directory.Exists(Path.Combine(standIn.Levels, "harbour_v2")));
                 Assert.False(Directory.Exists(Path.Combine(standIn.Levels, "night_raid_v3")));
                 Assert.True(Directory.Exists(Path.Combine(standIn.Levels, "desert_storm_v1")));
-                Assert.Equal(1, maps.Items.Count);
+                Assert.Single(maps.Items);
             }
         }
     }
