@@ -48,13 +48,14 @@ namespace MapInstaller
             txtBackupLocation.Text = ConfigurationManager.AppSettings["BackupLocation"];
             cbDesktopIcon.Checked = bool.Parse(ConfigurationManager.AppSettings["DesktopIcon"]);
             bfInstallDir = GetInstallDir();
-            if (bfInstallDir != null && configuration != null)
+            bool modKnown = bfInstallDir != null && configuration != null;
+            if (modKnown)
             {
                 bfModDir = bfInstallDir + "\\Mods\\" + configuration.SelectSingleNode(".//add[@key=\"ModName\"]").Attributes["value"].Value;
                 bfModLevelsInstallDir = bfModDir + "\\levels\\";
                 FillMaps();
             }
-            btnShortcut.Enabled = bfInstallDir != null && configuration != null;
+            btnShortcut.Enabled = modKnown;
         }
 
         private void FillLocations(ArrayList downloadServers, int selectedId)
