@@ -1331,7 +1331,7 @@ namespace MapInstaller
 						lblProgress.Text = "Map install finished.";
 					}
 				}
-				if(backupEnabled)
+				if(backupEnabled && !cancelSingle)
 				{
 					try
 					{
@@ -1373,6 +1373,10 @@ namespace MapInstaller
 					if(((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.Unauthorized)
 					{
 						MessageBox.Show(this, "Username and/or password is not accepted. Please re-enter login", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
+					else
+					{
+						MessageBox.Show(this, "Error: " + e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
 				else
@@ -1475,7 +1479,7 @@ namespace MapInstaller
                                     lblProgress.Text = "Map install finished.";
                                 }
                         }
-                        if (backupEnabled)
+                        if (backupEnabled && !cancelAll)
                         {
                             try
                             {
@@ -1542,6 +1546,10 @@ namespace MapInstaller
                     if (((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.Unauthorized)
                     {
                         MessageBox.Show(this, "Username and/or password is not accepted. Please re-enter login", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                    else
+                    {
+                        MessageBox.Show(this, "Error: " + e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else
@@ -1657,7 +1665,7 @@ namespace MapInstaller
 						}
 					}
 				}
-				if(backupEnabled)
+				if(backupEnabled && !cancelFullMod)
 				{
 					try
 					{
@@ -1699,6 +1707,10 @@ namespace MapInstaller
 					{
 						MessageBox.Show(this, "Username and/or password is not accepted. Please re-enter login", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
+					else
+					{
+						MessageBox.Show(this, "Error: " + e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
 				}
 				else
 				{
@@ -1713,10 +1725,18 @@ namespace MapInstaller
 			{
 				if(System.IO.Directory.Exists(bfModDir))
 				{
+					this.gbSelect.Enabled = true;
+					this.gbInstall.Enabled = true;
+					this.btnInstallAll.Enabled = uninstalledMapsAvailable;
 					this.button3.Enabled = true;
 					this.button2.Enabled = true;
 					this.cbMapList.Enabled = true;
 					this.cbMapList.SelectedIndex = 0;
+				}
+				this.btnInstallFullMod.Enabled = true;
+				if(modUpdateState == true)
+				{
+					this.btnInstallUpdateMod.Enabled = true;
 				}
 				this.Text = "21CW Installer";
 				this.cancelFullMod = false;
@@ -1841,6 +1861,10 @@ namespace MapInstaller
 					{
 						MessageBox.Show(this, "Username and/or password is not accepted. Please re-enter login", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
+					else
+					{
+						MessageBox.Show(this, "Error: " + e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
 				}
 				else
 				{
@@ -1958,6 +1982,7 @@ namespace MapInstaller
 		// Checks for updates of the mapinstaller
 		private void CheckForUpdate()
 		{
+			bool downloadingUpdate = false;
 			try
 			{
 				// First remove the previous executable for the update.
@@ -2005,6 +2030,7 @@ namespace MapInstaller
 				if(averion > this.appversion)
 				{
 					this.tabControl2.Enabled = false;
+					downloadingUpdate = true;
 					MessageBox.Show("There is an update available for the installer." + Environment.NewLine + "The installer will download the update and will start the installation after you pressed OK.", "Update!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					// Create a web request and get the file
 					WebRequest wReq = System.Net.WebRequest.Create(updatearr[1]);
@@ -2047,6 +2073,10 @@ namespace MapInstaller
 				{
 					//No update online
 					MessageBox.Show("Update could not be found on the server (404 - Not Found)." + Environment.NewLine + "Please contact an admin.", "Update not found!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
+				else if (downloadingUpdate)
+				{
+					tabControl2.Enabled = true;
 				}
 			}
 			catch
@@ -2335,6 +2365,12 @@ namespace MapInstaller
 						myThread.IsBackground = true;
 						myThread.Start();
 					}
+					else
+					{
+						SwitchStateMapTab(true);
+						this.btnInstallFullMod.Enabled = true;
+						this.btnInstallUpdateMod.Enabled = true;
+					}
 				}
             }
             catch (System.Threading.ThreadAbortException)
@@ -2343,6 +2379,9 @@ namespace MapInstaller
             catch(Exception e1)
 			{
 				MessageBox.Show(this, "Error: " + e1.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				SwitchStateMapTab(true);
+				this.btnInstallFullMod.Enabled = true;
+				this.btnInstallUpdateMod.Enabled = true;
 			}
 		}
 		
@@ -2365,7 +2404,14 @@ namespace MapInstaller
 
 		private void button3_Click(object sender, EventArgs e)
 		{
-            UpdateMapList();
+			try
+			{
+				UpdateMapList();
+			}
+			catch (Exception e1)
+			{
+				MessageBox.Show(this, "Error: " + e1.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 			button3.Enabled = false;
 			timer2.Enabled = true;
 			timer2.Start();
@@ -2468,7 +2514,7 @@ namespace MapInstaller
 		{
 			if(timerEnabled == true)
 			{
-				this.prbInstall.Value = Convert.ToInt32((pos * 100 / length));
+				this.prbInstall.Value = Convert.ToInt32(Math.Min(pos * 100 / length, 100));
 				lblProgress.Text = ((Convert.ToDouble(pos) / 1024 / 1024).ToString("0.00", CultureInfo.InvariantCulture) + "MB of " + (Convert.ToDouble(length) / 1024 / 1024).ToString("0.00", CultureInfo.InvariantCulture) + "MB (" + (pos * 100 / length).ToString() + "%)");
 				this.Text = "21CW Installer - " + (pos * 100 / length).ToString() + "%";
 			}
@@ -2498,7 +2544,7 @@ namespace MapInstaller
 		{
 			if(timerModEnabled == true)
 			{
-				this.prbModInstall.Value = Convert.ToInt32((posmod * 100 / modlength));
+				this.prbModInstall.Value = Convert.ToInt32(Math.Min(posmod * 100 / modlength, 100));
 				lblProgressMod.Text = ((Convert.ToDouble(posmod) / 1024 / 1024).ToString("0.00", CultureInfo.InvariantCulture) + "MB of " + (Convert.ToDouble(modlength) / 1024 / 1024).ToString("0.00", CultureInfo.InvariantCulture) + "MB (" + (posmod * 100 / modlength).ToString() + "%)");
 				this.Text = "21CW Installer - " + (posmod * 100 / modlength).ToString() + "%";
 			}

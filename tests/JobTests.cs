@@ -74,6 +74,12 @@ namespace MapInstaller.Tests
                 Assert.True(File.Exists(Path.Combine(standIn.Levels, "desert_storm_v1", "info.desc")));
                 Assert.Equal(0, Item(form, "desert_storm_v1").ImageIndex);
                 Assert.False(Directory.Exists(Path.Combine(standIn.Levels, "night_raid_v3")));
+                // With no content length the download counts against 100 MB; past that the bar stays full.
+                StandIn.Set(form, "length", 100000000L);
+                StandIn.Set(form, "pos", 150000000L);
+                StandIn.Set(form, "timerEnabled", true);
+                StandIn.Call(form, "timer3_Tick", null, EventArgs.Empty);
+                Assert.Equal(100, StandIn.Get<ProgressBar>(form, "prbInstall").Value);
             }
         }
 
@@ -125,12 +131,14 @@ namespace MapInstaller.Tests
             using (StandIn standIn = new StandIn())
             {
                 standIn.InstallMod("1.2");
+                StandIn.SetAppSettings("BackupBool", "true");
                 frmMain form = standIn.Start();
                 Select(form, "desert_storm_v1");
                 StandIn.Call(form, "btnCancelSingle_Click", null, EventArgs.Empty);
                 StandIn.ClickAndWait(form, "btnInstall_Click");
                 Assert.Equal("Cancelled by user", StandIn.Get<Label>(form, "lblProgress").Text);
                 Assert.False(Directory.Exists(Path.Combine(standIn.Levels, "desert_storm_v1")));
+                Assert.False(File.Exists(Path.Combine(standIn.Backup, "desert_storm_v1.zip")));
             }
         }
 
@@ -161,11 +169,20 @@ namespace MapInstaller.Tests
                 // What btnInstallFullMod_Click sets before the user says yes to the size.
                 StandIn.Set(form, "modFullUrl", new Uri(standIn.Web + "/eu/full.zip"));
                 StandIn.Set(form, "modFullPath", Application.StartupPath + @"\temp\FULL.zip");
+                StandIn.Call(form, "btnCancelFullMod_Click", null, EventArgs.Empty);
+                StandIn.Call(form, "DownloadAndInstallFullMod");
+                Assert.Equal("Cancelled by user", StandIn.Get<Label>(form, "lblProgressMod").Text);
+                Assert.False(File.Exists(Path.Combine(standIn.Backup, "21CW_Full_V1.0.zip")));
                 StandIn.Call(form, "DownloadAndInstallFullMod");
                 Assert.Equal("1.0", StandIn.Get<Label>(form, "label6").Text);
                 Assert.True(File.Exists(Path.Combine(standIn.Desktop, "21CW.lnk")));
                 Assert.Contains("TargetPath=" + standIn.Game, File.ReadAllText(Path.Combine(standIn.Desktop, "21CW.lnk")));
                 Assert.True(File.Exists(Path.Combine(standIn.Backup, "21CW_Full_V1.0.zip")));
+                StandIn.Set(form, "modlength", 100000000L);
+                StandIn.Set(form, "posmod", 150000000L);
+                StandIn.Set(form, "timerModEnabled", true);
+                StandIn.Call(form, "timer5_Tick", null, EventArgs.Empty);
+                Assert.Equal(100, StandIn.Get<ProgressBar>(form, "prbModInstall").Value);
             }
         }
 
